@@ -56,17 +56,14 @@ namespace Zalvotia.Ics.PrefabricationYard.EntityFrameworkCore
             //PrefabricationYardPedestalArea
             builder.Entity<PrefabricationYardPedestalArea>(b =>
             {
-                // These two entities read the prefix and schema straight from
-                // PrefabricationYardDbProperties, so values set through optionsAction do not reach
-                // them.
-                b.ToTable(PrefabricationYardDbProperties.DbTablePrefix + "PrefabricationYardPedestalAreas", PrefabricationYardDbProperties.DbSchema);
+                b.ToTable(options.TablePrefix + "PrefabricationYardPedestalAreas", options.Schema);
 
                 b.ConfigureByConvention(); //auto configure for the base class props            
             });
             //PrefabricationYardProductionType
             builder.Entity<PrefabricationYardProductionType>(b =>
             {
-                b.ToTable(PrefabricationYardDbProperties.DbTablePrefix + "PrefabricationYardProductionTypes", PrefabricationYardDbProperties.DbSchema);
+                b.ToTable(options.TablePrefix + "PrefabricationYardProductionTypes", options.Schema);
 
                 b.ConfigureByConvention(); //auto configure for the base class props
             });

@@ -1,0 +1,9 @@
+using System;
+using Volo.Abp.Domain.Entities;
+
+namespace Zalvotia.Ics.PrefabricationYard.Pedestals
+{
+    public class PrefabricationYardPedestalArea : AggregateRoot<Guid>
+    {
+    }
+}

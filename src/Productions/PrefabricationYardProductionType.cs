@@ -1,0 +1,9 @@
+using System;
+using Volo.Abp.Domain.Entities;
+
+namespace Zalvotia.Ics.PrefabricationYard.Productions
+{
+    public class PrefabricationYardProductionType : AggregateRoot<Guid>
+    {
+    }
+}
