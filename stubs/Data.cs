@@ -3,7 +3,6 @@ using System;
 
 namespace Volo.Abp.Data
 {
-    [AttributeUsage(AttributeTargets.Class | AttributeTargets.Interface)]
     public class ConnectionStringNameAttribute : Attribute
     {
         public string Name { get; }
